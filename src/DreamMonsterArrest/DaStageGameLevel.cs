@@ -206,7 +206,7 @@ namespace Zensator.DreamMonsterArrest
 			// make result
 			if (_currentSettingActor.IsMonster)
 			{
-				if (eEntranceJudgment.Accept == _entranceJudgment)
+				if (eEntranceJudgment.Approved == _entranceJudgment)
 				{
 					Debug.Log("몬스터 입국 승인함");
 					strResult = "Fail";
@@ -234,7 +234,7 @@ namespace Zensator.DreamMonsterArrest
 			}
 			else
 			{
-				if (eEntranceJudgment.Accept == _entranceJudgment)
+				if (eEntranceJudgment.Approved == _entranceJudgment)
 				{
 					Debug.Log("시민 입국 승인함");
 					strResult = "Success";

@@ -1,0 +1,10 @@
+namespace Zensator.DreamMonsterArrest
+{
+	public enum eActorType
+	{
+		Goblin,
+		Skeleton,
+		Ghost,
+		Orc,
+	}
+}

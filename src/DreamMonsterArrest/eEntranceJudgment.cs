@@ -1,0 +1,9 @@
+namespace Zensator.DreamMonsterArrest
+{
+	public enum eEntranceJudgment
+	{
+		None,
+		Approved,
+		Rejected,
+	}
+}

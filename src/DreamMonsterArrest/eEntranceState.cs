@@ -1,0 +1,10 @@
+namespace Zensator.DreamMonsterArrest
+{
+	public enum eEntranceState
+	{
+		None,
+		ActorEnter,
+		ActorQuiz,
+		ActorExit,
+	}
+}

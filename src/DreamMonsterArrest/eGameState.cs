@@ -1,0 +1,10 @@
+namespace Zensator.DreamMonsterArrest
+{
+	public enum eGameState
+	{
+		None,
+		Playing,
+		Pause,
+		Result,
+	}
+}

@@ -1,0 +1,9 @@
+namespace Zensator.DreamMonsterArrest
+{
+	public enum eItemType
+	{
+		Item01,
+		Item02,
+		Item03,
+	}
+}

@@ -1,0 +1,7 @@
+namespace Zensator.DreamMonsterArrest
+{
+	public enum eStageEventType
+	{
+		Talk,
+	}
+}

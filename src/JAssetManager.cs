@@ -1,0 +1,7 @@
+namespace Zensator
+{
+	public static class JAssetManager
+	{
+		public static eAssetType DefaultAssetType;
+	}
+}

@@ -1,0 +1,7 @@
+namespace Zensator
+{
+	public enum eAssetType
+	{
+		UnityResources,
+	}
+}

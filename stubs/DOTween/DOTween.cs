@@ -1,0 +1,39 @@
+// Stand-in for DOTween's DG.Tweening.DOTween (the DOTween library is not available here): it keeps
+// the running tweens, which the engine stand-in steps once a frame.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace DG.Tweening
+{
+	public static class DOTween
+	{
+		static readonly List<Tween> _tweens = new List<Tween>();
+
+		public static int KillAll()
+		{
+			int count = _tweens.Count;
+			_tweens.Clear();
+			return count;
+		}
+
+		internal static void Add(Tween tween)
+		{
+			_tweens.Add(tween);
+		}
+
+		internal static void Step(float deltaTime)
+		{
+			foreach (Tween tween in _tweens.ToList())
+			{
+				if (!_tweens.Contains(tween))
+					continue;
+
+				if (tween.Step(deltaTime))
+				{
+					_tweens.Remove(tween);
+					tween.onComplete?.Invoke();
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.EventSystems.BaseEventData (Unity is not available here).
+namespace UnityEngine.EventSystems
+{
+	public class BaseEventData
+	{
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.UI.InputField (Unity is not available here).
+namespace UnityEngine.UI
+{
+	public class InputField : MonoBehaviour
+	{
+		public string text { get; set; } = string.Empty;
+	}
+}

@@ -1,0 +1,19 @@
+// Stand-in for UnityEngine.Vector2 (Unity is not available here).
+namespace UnityEngine
+{
+	public struct Vector2
+	{
+		public float x;
+		public float y;
+
+		public Vector2(float x, float y)
+		{
+			this.x = x;
+			this.y = y;
+		}
+
+		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
+
+		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
+	}
+}
