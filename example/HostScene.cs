@@ -85,7 +85,7 @@ public class HostScene
 				output.WriteLine($"{indent}[{go.name}]{(button.interactable ? "" : " (locked)")}");
 			else if (text != null && text.text.Length > 0)
 				output.WriteLine($"{indent}{go.name}: {text.text}");
-			else if (go.GetComponent<Image>() != null && !go.name.StartsWith("Img_"))
+			else if (go.GetComponent<Image>()?.fillAmount > 0 && !go.name.StartsWith("Img_"))
 				output.WriteLine($"{indent}<{go.name}>");
 			look(child, depth + 1, output);
 		}

@@ -19,6 +19,7 @@ namespace Zensator.DreamMonsterArrest
 			{
                 Window_Tutorial.GetComponent<DaWindow_Tutorial>().Awake();
 			}
+			collectAllButtons();
 		}
 
 		public override void OnEnable()
@@ -27,7 +28,6 @@ namespace Zensator.DreamMonsterArrest
 			Window_Lobby?.SetActive(true);
 
 			JSoundManager.Instance.PlayBGM("BGM_Lobby", true, false);
-			collectAllButtons();
 		}
 
 		public override void OnDisable()
@@ -41,8 +41,7 @@ namespace Zensator.DreamMonsterArrest
 		public GameObject Window_Tutorial;
 
 		/// <summary>
-		/// Runs on every enable, so each enable adds another click listener to the same buttons and
-		/// one click then calls OnClick_Button several times.
+		/// Runs once, from Awake, so each button gets one click listener.
 		/// </summary>
 		public void collectAllButtons()
 		{
