@@ -37,6 +37,9 @@ namespace Zensator.DreamMonsterArrest
             base.OnEnable();
 
             Setting.Window_MainGame.gameObject.SetActive(true);
+            // The tutorial window runs its loop while the first level is played as the tutorial.
+            if (Setting.Window_MainGame.TutorialWindow.IsTutorial)
+                Setting.Window_Tutorial.gameObject.SetActive(true);
             // OpenLevel runs on every enable, so re-entering the scene rebuilds the level.
             OpenLevel(DaNetDataCenter.Stage, DaNetDataCenter.GameLevel);
 
@@ -69,9 +72,9 @@ namespace Zensator.DreamMonsterArrest
 
             if (null != _gameLevelRoot)
             {
-                // Destroy takes effect at the end of the frame, so the old and new level both
-                // exist until then.
-                Destroy(_gameLevelRoot.gameObject);
+                // Destroyed at once, so the old level's OnDisable (DOTween.KillAll) runs before the
+                // new level's first quiz tweens begin.
+                DestroyImmediate(_gameLevelRoot.gameObject);
             }
 
             // Path is zero-padded, e.g. stage 2 level 3 gives 02. Levels/GameLevel02-03.

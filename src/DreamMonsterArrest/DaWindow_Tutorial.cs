@@ -62,6 +62,7 @@ namespace Zensator.DreamMonsterArrest
         public override void OnEnable()
         {
             base.OnEnable();
+            StartCoroutine(TutorialLoop());
         }
 
         /// <summary>
