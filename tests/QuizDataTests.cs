@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using ClosedXML.Excel;
 using UnityEngine;
 using Xunit;
@@ -33,8 +34,10 @@ public class QuizDataTests
 	public void Shipped_workbook_imported_and_written_holds_the_quizzes_of_the_shipped_asset()
 	{
 		string file = Path.GetTempFileName();
-		imported(Path.Combine(_dataInfo, "DaQuizTable.xlsx")).WriteAllBinaryDataInfos(file);
-		DaDataInfoManager.LoadAll(new TextAsset(File.ReadAllBytes(file)));
+		DaDataInfoManager manager = imported(Path.Combine(_dataInfo, "DaQuizTable.xlsx"));
+		manager.WriteAllBinaryDataInfos(file);
+		manager.Clear();
+		manager.ReadAllBinaryDataInfos(file);
 		var written = Enumerable.Range(3, 4).Select(quizzes).ToList();
 
 		loadShippedAsset();
@@ -46,14 +49,16 @@ public class QuizDataTests
 	}
 
 	[Fact]
-	public void Json_file_reads_back_the_same_quizzes()
+	public async Task Json_file_reads_back_the_same_quizzes()
 	{
 		string file = Path.GetTempFileName();
-		DaDataInfoManager manager = imported(Path.Combine(_dataInfo, "DaQuizTable.xlsx"));
+		var manager = (DaDataInfoManager)Activator.CreateInstance(typeof(DaDataInfoManager), true);
+		manager.ImportExcelDatas(await JDataInfoManager.LoadExcelAsync(Path.Combine(_dataInfo, "DaQuizTable.xlsx")));
 		var before = quizzes(5);
 		manager.WriteAllJsonFile(file);
 
 		manager.Clear();
+		Assert.Empty(DaDataInfoManager.QuizDatas);
 		manager.ReadAllJsonText(File.ReadAllText(file));
 
 		Assert.Equal(before, quizzes(5));
