@@ -1,5 +1,6 @@
 // Stand-in for DOTween's DG.Tweening.DOTween (the DOTween library is not available here): it keeps
 // the running tweens, which the engine stand-in steps once a frame.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -31,7 +32,14 @@ namespace DG.Tweening
 				if (tween.Step(deltaTime))
 				{
 					_tweens.Remove(tween);
-					tween.onComplete?.Invoke();
+					try
+					{
+						tween.onComplete?.Invoke();
+					}
+					catch (Exception ex)
+					{
+						UnityEngine.Debug.LogException(ex);
+					}
 				}
 			}
 		}

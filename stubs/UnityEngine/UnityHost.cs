@@ -81,10 +81,7 @@ namespace UnityEngine
 			}
 
 			foreach (MonoBehaviour behaviour in _behaviours.ToList().Where(b => b._enabledCalled && b._started))
-			{
-				if (behaviour._enabledCalled)
-					sendMessage(behaviour, "Update");
-			}
+				sendMessage(behaviour, "Update");
 
 			DG.Tweening.DOTween.Step(deltaTime);
 
