@@ -7,6 +7,5 @@ namespace UnityEngine.EventSystems
 		PointerExit,
 		PointerDown,
 		PointerUp,
-		PointerClick,
 	}
 }

@@ -3,6 +3,5 @@ namespace UnityEngine.UI
 {
 	public class InputField : MonoBehaviour
 	{
-		public string text { get; set; } = string.Empty;
 	}
 }

@@ -24,11 +24,6 @@ namespace UnityEngine
 			return (T)(Object)clone;
 		}
 
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			return Instantiate(original, position, rotation, null);
-		}
-
 		public static void Destroy(Object obj)
 		{
 			if (obj != null)
@@ -58,11 +53,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b)
 		{
 			return !(a == b);
-		}
-
-		public static implicit operator bool(Object obj)
-		{
-			return obj != null;
 		}
 
 		public override bool Equals(object other)

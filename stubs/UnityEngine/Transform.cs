@@ -21,13 +21,6 @@ namespace UnityEngine
 			set { localPosition = parent == null ? value : value - parent.position; }
 		}
 
-		public int childCount => _children.Count;
-
-		public Transform GetChild(int index)
-		{
-			return _children[index];
-		}
-
 		public void SetParent(Transform newParent)
 		{
 			if (ReferenceEquals(parent, newParent))

@@ -27,7 +27,5 @@ namespace UnityEngine
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
 
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
-
-		public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
 	}
 }
