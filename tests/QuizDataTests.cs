@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using ClosedXML.Excel;
+using FlexFramework.Excel;
 using UnityEngine;
 using Xunit;
 using Zensator;
@@ -13,10 +14,10 @@ public class QuizDataTests
 {
 	static readonly string _dataInfo = Path.Combine(Application.dataPath, "Resources", "99. DataInfo");
 
-	static DaDataInfoManager imported(string workbook)
+	static DaDataInfoManager imported(WorkBook workbook)
 	{
 		var manager = (DaDataInfoManager)Activator.CreateInstance(typeof(DaDataInfoManager), true);
-		manager.ImportExcelDatas(JDataInfoManager.LoadExcel(workbook));
+		manager.ImportExcelDatas(workbook);
 		return manager;
 	}
 
@@ -34,7 +35,7 @@ public class QuizDataTests
 	public void Shipped_workbook_imported_and_written_holds_the_quizzes_of_the_shipped_asset()
 	{
 		string file = Path.GetTempFileName();
-		DaDataInfoManager manager = imported(Path.Combine(_dataInfo, "DaQuizTable.xlsx"));
+		DaDataInfoManager manager = imported(JDataInfoManager.LoadExcel(Path.Combine(_dataInfo, "DaQuizTable.xlsx")));
 		manager.WriteAllBinaryDataInfos(file);
 		manager.Clear();
 		manager.ReadAllBinaryDataInfos(file);
@@ -52,8 +53,7 @@ public class QuizDataTests
 	public async Task Json_file_reads_back_the_same_quizzes()
 	{
 		string file = Path.GetTempFileName();
-		var manager = (DaDataInfoManager)Activator.CreateInstance(typeof(DaDataInfoManager), true);
-		manager.ImportExcelDatas(await JDataInfoManager.LoadExcelAsync(Path.Combine(_dataInfo, "DaQuizTable.xlsx")));
+		DaDataInfoManager manager = imported(await JDataInfoManager.LoadExcelAsync(Path.Combine(_dataInfo, "DaQuizTable.xlsx")));
 		var before = quizzes(5);
 		manager.WriteAllJsonFile(file);
 
@@ -106,10 +106,11 @@ public class QuizDataTests
 		}
 		var output = Play.CaptureConsole();
 
-		var read = JDataInfoManager.LoadExcelSheet<DaDataInfo_Quiz>(JDataInfoManager.LoadExcel(file), "Grade3").ToList();
-		imported(file);
+		WorkBook read = JDataInfoManager.LoadExcel(file);
+		var sheetRows = JDataInfoManager.LoadExcelSheet<DaDataInfo_Quiz>(read, "Grade3").ToList();
+		imported(read);
 
-		Assert.Equal(new[] { "A", "B", "C" }, read.Select(q => q.QuestionCode));
+		Assert.Equal(new[] { "A", "B", "C" }, sheetRows.Select(q => q.QuestionCode));
 		Assert.Contains("[Exception]Load [Grade3]", output.ToString());
 		Assert.Equal(new[] { "A", "B" }, DaDataInfoManager.QuizDatas[3].Select(q => q.QuestionCode));
 		Assert.Single(DaDataInfoManager.QuizDatas);
