@@ -269,6 +269,19 @@ public class GameTests
 	}
 
 	[Fact]
+	public void Restarting_during_the_tutorial_plays_the_level_unlocked()
+	{
+		HostScene scene = Play.StartLevel(1, tutorial: true);
+		scene.Click("Btn_HowtoClose");
+		Play.Run(4);
+		scene.Click("Btn_Restart");
+		Play.Run(20);
+
+		Assert.True(scene.FindButton("Btn_Pass").interactable);
+		Assert.False(scene.Shown("TutorialBlock"));
+	}
+
+	[Fact]
 	public void Quiz_text_colours_keywords_and_splits_at_the_hash()
 	{
 		HostScene scene = Play.Start();

@@ -116,7 +116,7 @@ namespace Zensator.DreamMonsterArrest
 			// destroyed.
 			ClearPrefabs();
             
-			if(null != DaWindow_Tutorial.Instance) DaWindow_Tutorial.Instance.StopAllCoroutines_Tutorial();
+			if(null != DaWindow_Tutorial.Instance) DaWindow_Tutorial.Instance.Close();
 			StopAllCoroutines();
             // Kills every DOTween tween in the game, not only the tweens of this level.
             DOTween.KillAll();
