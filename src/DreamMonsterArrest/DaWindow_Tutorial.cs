@@ -66,8 +66,8 @@ namespace Zensator.DreamMonsterArrest
         }
 
         /// <summary>
-        /// Leaving the tutorial restores every button and stops its coroutines. DOTween.KillAll
-        /// stops every running tween, not just this window's.
+        /// Leaving the tutorial restores every button and stops its coroutines and this window's
+        /// tweens; the main game's tweens go on.
         /// </summary>
         public override void OnDisable()
         {
@@ -75,7 +75,7 @@ namespace Zensator.DreamMonsterArrest
             releaseAll();
             activateAllButtons(true);
             StopAllCoroutines();
-            DOTween.KillAll();
+            DOTween.Kill(Setting.Background);
         }
 
         #region 튜토리얼 코루틴 루프

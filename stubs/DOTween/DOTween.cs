@@ -17,6 +17,12 @@ namespace DG.Tweening
 			return count;
 		}
 
+		/// <summary> Kills the tweens of that target only. </summary>
+		public static int Kill(object targetOrId)
+		{
+			return _tweens.RemoveAll(tween => tween.target == targetOrId);
+		}
+
 		internal static void Add(Tween tween)
 		{
 			_tweens.Add(tween);

@@ -14,25 +14,25 @@ namespace DG.Tweening
 		public static Tween DOMove(this Transform target, Vector3 endValue, float duration)
 		{
 			Vector3 start = target.position;
-			return new Tween(duration, t => target.position = Vector3.Lerp(start, endValue, t));
+			return new Tween(target, duration, t => target.position = Vector3.Lerp(start, endValue, t));
 		}
 
 		public static Tween DOMoveX(this Transform target, float endValue, float duration)
 		{
 			Vector3 start = target.position;
-			return new Tween(duration, t => target.position = new Vector3(start.x + (endValue - start.x) * t, target.position.y, target.position.z));
+			return new Tween(target, duration, t => target.position = new Vector3(start.x + (endValue - start.x) * t, target.position.y, target.position.z));
 		}
 
 		public static Tween DOLocalMoveX(this Transform target, float endValue, float duration)
 		{
 			Vector3 start = target.localPosition;
-			return new Tween(duration, t => target.localPosition = new Vector3(start.x + (endValue - start.x) * t, target.localPosition.y, target.localPosition.z));
+			return new Tween(target, duration, t => target.localPosition = new Vector3(start.x + (endValue - start.x) * t, target.localPosition.y, target.localPosition.z));
 		}
 
 		public static Tween DOFillAmount(this Image target, float endValue, float duration)
 		{
 			float start = target.fillAmount;
-			return new Tween(duration, t => target.fillAmount = start + (endValue - start) * t);
+			return new Tween(target, duration, t => target.fillAmount = start + (endValue - start) * t);
 		}
 
 		/// <summary>
@@ -49,7 +49,7 @@ namespace DG.Tweening
 			}
 			int total = tokens.Count(isCharacter);
 
-			return new Tween(duration, t =>
+			return new Tween(target, duration, t =>
 			{
 				int shown = (int)Math.Round(total * t), n = 0;
 				var sb = new StringBuilder();

@@ -11,14 +11,17 @@ namespace DG.Tweening
 		float _elapsed;
 		Ease _ease = Ease.OutQuad;
 
-		internal Tween(float duration, Action<float> apply)
+		internal Tween(object target, float duration, Action<float> apply)
 		{
+			this.target = target;
 			_duration = duration;
 			_apply = apply;
 			DOTween.Add(this);
 		}
 
 		public TweenCallback onComplete;
+
+		public object target;
 
 		public Tween SetEase(Ease ease)
 		{
