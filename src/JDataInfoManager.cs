@@ -118,14 +118,15 @@ namespace Zensator
 		}
 
 		/// <summary>
-		/// Awaits the request and returns a workbook built from the downloaded bytes; no check is
-		/// made that the request succeeded.
+		/// Awaits the request and returns a workbook built from the downloaded bytes; a failed
+		/// request throws with its error.
 		/// </summary>
 		public static async Task<WorkBook> LoadExcelAsync(string fullExcelPath)
 		{
 			using (var www = UnityWebRequest.Get(fullExcelPath))
 			{
 				await www.SendWebRequest();
+				if (www.result != UnityWebRequest.Result.Success) throw new Exception(fullExcelPath + ": " + www.error);
 				return new WorkBook(www.downloadHandler.data);
 			}
 		}
@@ -135,6 +136,7 @@ namespace Zensator
 			using (var www = UnityWebRequest.Get(fullExcelPath))
 			{
 				JUtil.WaitSync(www.SendWebRequest());
+				if (www.result != UnityWebRequest.Result.Success) throw new Exception(fullExcelPath + ": " + www.error);
 				return new WorkBook(www.downloadHandler.data);
 			}
 		}
