@@ -34,7 +34,7 @@ public class GameTests
 		var quiz = scene.MainGame.Quiz;
 		Play.Run(3);
 
-		var quizzes = DaStageGameLevel.Instance.CurrectActorQuizzes;
+		var quizzes = DaStageGameLevel.Instance.CurrentActorQuizzes;
 		Assert.Equal(quizzes[0].Answer, quiz.Answer.text);
 		Assert.Equal(quiz.Answer.text == "0", quiz.Image_Correct.gameObject.activeSelf);
 		Assert.Equal(quiz.Answer.text != "0", quiz.Image_Incorrect.gameObject.activeSelf);
@@ -51,7 +51,7 @@ public class GameTests
 		Assert.Equal(10, DaNetDataCenter.Score);
 		Assert.Contains("play Judgement_Success", output.ToString());
 
-		Assert.Equal(DaStageGameLevel.Instance.CurrectActorQuizzes[0].WrongAnswer, quiz.Answer.text);
+		Assert.Equal(DaStageGameLevel.Instance.CurrentActorQuizzes[0].WrongAnswer, quiz.Answer.text);
 		Assert.False(quiz.NextQuizButton.activeSelf);
 		float timer = DaNetDataCenter.GameTimer;
 		scene.Click("Btn_Pass");
@@ -89,7 +89,7 @@ public class GameTests
 		Play.Run(4);
 		Assert.False(retry.Root.activeSelf);
 		Assert.Equal(100, DaStageGameLevel.Instance.LevelSetting.Health);
-		Assert.Equal(DaStageGameLevel.Instance.CurrectActorQuizzes[0].Answer, scene.MainGame.Quiz.Answer.text);
+		Assert.Equal(DaStageGameLevel.Instance.CurrentActorQuizzes[0].Answer, scene.MainGame.Quiz.Answer.text);
 		Assert.True(scene.MainGame.Quiz.AnswerRoot.activeSelf);
 		Assert.NotEmpty(scene.MainGame.Quiz.Question2.text);
 	}
@@ -288,8 +288,8 @@ public class GameTests
 		string quiz = "띄어쓰기가 옳고 그름을 답하세요.#나는 학교에#갑니다.";
 
 		scene.MainGame.EmphasizeKeyword(ref quiz);
-		scene.MainGame.SaperateQuiz(quiz, out string q1, out string q2);
-		scene.MainGame.SaperateQuiz("O X 퀴즈", out string whole1, out string whole2);
+		scene.MainGame.SeparateQuiz(quiz, out string q1, out string q2);
+		scene.MainGame.SeparateQuiz("O X 퀴즈", out string whole1, out string whole2);
 
 		Assert.Equal("<color=red>띄어쓰기</color>가 <color=red>옳고 그름</color>을 답하세요.", q1);
 		Assert.Equal("나는<color=blue>^</color>학교에\n갑니다.", q2);

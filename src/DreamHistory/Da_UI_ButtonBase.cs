@@ -14,7 +14,7 @@ namespace Zensator.DreamHistory
 		/// prefab hierarchy.
 		/// </summary>
 		[Serializable]
-		public class NSEtting
+		public class NSetting
 		{
 			[HideInInspector] 
 			public string Name_ImageNormal = "Img_Normal";
@@ -51,7 +51,7 @@ namespace Zensator.DreamHistory
 			public Text TextPress;
 		}
 
-		public NSEtting Setting = new NSEtting();
+		public NSetting Setting = new NSetting();
 		public NBase Base = new NBase();
 		#endregion
 		#region Up&Down
@@ -82,27 +82,27 @@ namespace Zensator.DreamHistory
         /// </summary>
         private void addEventTrigger()
         {
-			var EventTrigger = gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+			var eventTrigger = gameObject.AddComponent<EventTrigger>();
             
-            EventTrigger.Entry enter = new UnityEngine.EventSystems.EventTrigger.Entry();
+            EventTrigger.Entry enter = new EventTrigger.Entry();
             enter.eventID = EventTriggerType.PointerEnter;            
             enter.callback.AddListener((data) => { OnEvent_PointerEnter((PointerEventData)data); });
-            EventTrigger.triggers.Add(enter);
+            eventTrigger.triggers.Add(enter);
 
-            UnityEngine.EventSystems.EventTrigger.Entry exit = new UnityEngine.EventSystems.EventTrigger.Entry();
+            EventTrigger.Entry exit = new EventTrigger.Entry();
             exit.eventID = EventTriggerType.PointerExit;            
             exit.callback.AddListener((data) => { OnEvent_PointerExit((PointerEventData)data); });
-            EventTrigger.triggers.Add(exit);
+            eventTrigger.triggers.Add(exit);
 
-            UnityEngine.EventSystems.EventTrigger.Entry presss = new UnityEngine.EventSystems.EventTrigger.Entry();
-            presss.eventID = EventTriggerType.PointerDown;          
-            presss.callback.AddListener((data) => { OnEvent_PointerDown((PointerEventData)data); });
-            EventTrigger.triggers.Add(presss);
+            EventTrigger.Entry press = new EventTrigger.Entry();
+            press.eventID = EventTriggerType.PointerDown;          
+            press.callback.AddListener((data) => { OnEvent_PointerDown((PointerEventData)data); });
+            eventTrigger.triggers.Add(press);
 
-            UnityEngine.EventSystems.EventTrigger.Entry release = new UnityEngine.EventSystems.EventTrigger.Entry();
+            EventTrigger.Entry release = new EventTrigger.Entry();
             release.eventID = EventTriggerType.PointerUp;
             release.callback.AddListener((data) => { OnEvent_PointerUp((PointerEventData)data); });
-            EventTrigger.triggers.Add(release);
+            eventTrigger.triggers.Add(release);
             
         }
         /// <summary>

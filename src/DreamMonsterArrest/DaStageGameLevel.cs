@@ -57,8 +57,8 @@ namespace Zensator.DreamMonsterArrest
 		protected List<GameObject> _stageFXs = new List<GameObject>();
 
 
-		public List<DaNetData_Quiz>	CurrectActorQuizzes { get { return _currentSettingActor.NetQuizzes; } }
-        public int					CurrectActorQuizCount { get { return CurrectActorQuizzes.Count; } }
+		public List<DaNetData_Quiz>	CurrentActorQuizzes { get { return _currentSettingActor.NetQuizzes; } }
+        public int					CurrentActorQuizCount { get { return CurrentActorQuizzes.Count; } }
 
         // entrance
         protected eEntranceState _entranceState = eEntranceState.None;
@@ -69,7 +69,7 @@ namespace Zensator.DreamMonsterArrest
 		protected int _judgement_Fail = 0;
 
 		public int Total_JudgementSuccess { get { return _judgement_Success; } }
-		public int Total_JudgemnetFail { get { return _judgement_Fail; } }
+		public int Total_JudgementFail { get { return _judgement_Fail; } }
         public eEntranceJudgment CurrentJudgement { get { return _entranceJudgment; } }
 
         // prefab resources
@@ -265,7 +265,7 @@ namespace Zensator.DreamMonsterArrest
 
 			// calculate result
 
-			calculateInfomation(strResult);
+			calculateInformation(strResult);
             yield return new WaitForSeconds (4f);
         }
 
@@ -415,9 +415,9 @@ namespace Zensator.DreamMonsterArrest
         public bool ShowQuiz(int quizIndex)
         {
             // An out-of-range index returns false without changing the current quiz.
-            if (CurrectActorQuizCount <= quizIndex) return false;
+            if (CurrentActorQuizCount <= quizIndex) return false;
 
-            _currentQuiz = CurrectActorQuizzes[quizIndex];
+            _currentQuiz = CurrentActorQuizzes[quizIndex];
             _currentQuizIndex = quizIndex;
             
             DaWindow_MainGame.Instance.ShowQuiz(_currentQuiz, _currentSettingActor.IsMonster);
@@ -429,11 +429,11 @@ namespace Zensator.DreamMonsterArrest
 		public bool NextQuiz()
 		{
             // Returns false on the last quiz and leaves the index where it is.
-            if (CurrectActorQuizCount <= _currentQuizIndex + 1) return false;
+            if (CurrentActorQuizCount <= _currentQuizIndex + 1) return false;
 
 			DaWindow_MainGame.Instance.ClearQuiz();
 
-			_currentQuiz = CurrectActorQuizzes[++_currentQuizIndex];
+			_currentQuiz = CurrentActorQuizzes[++_currentQuizIndex];
 			DaWindow_MainGame.Instance.ShowQuiz(_currentQuiz, _currentSettingActor.IsMonster);
             DaWindow_MainGame.Instance.InactiveNextQuiz(_currentQuizIndex);
 
@@ -475,7 +475,7 @@ namespace Zensator.DreamMonsterArrest
             JSoundManager.Instance.PlayEffectSync(resourcePath, 2.0f, 0);
         }
 
-        private void calculateInfomation(string judgement)
+        private void calculateInformation(string judgement)
         {
             if ("Success" == judgement)
 			{

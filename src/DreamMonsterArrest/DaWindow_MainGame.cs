@@ -212,7 +212,7 @@ namespace Zensator.DreamMonsterArrest
             // Highlighting runs before splitting, so the colour tags end up inside q1 or q2, and
             // the '#' separators are still there to split on.
             EmphasizeKeyword(ref temp_quiz);
-            SaperateQuiz(temp_quiz, out q1, out q2);
+            SeparateQuiz(temp_quiz, out q1, out q2);
 
             // The upper frame fills over 1 second, and only then does the first line appear in it.
             Quiz.Image_QuestionUpperFrame.DOFillAmount(1f, 1f).onComplete = delegate ()
@@ -242,7 +242,7 @@ namespace Zensator.DreamMonsterArrest
 
         //상단바에는 이렇게
         //가운데 창에는 - 이렇게
-        public void SaperateQuiz(string quiz, out string q1, out string q2)
+        public void SeparateQuiz(string quiz, out string q1, out string q2)
         {
             string _q1 = string.Empty;
             string _q2 = string.Empty;
@@ -345,7 +345,7 @@ namespace Zensator.DreamMonsterArrest
         /// </summary>
         public void InactiveNextQuiz(int currentIndex)
         {
-            int count = DaStageGameLevel.Instance.CurrectActorQuizCount;
+            int count = DaStageGameLevel.Instance.CurrentActorQuizCount;
             var nextButton = Quiz.NextQuizButton;
 
             if (1 == count)
@@ -382,7 +382,7 @@ namespace Zensator.DreamMonsterArrest
         }
         #endregion
 
-        #region AddItemFunctios
+        #region AddItemFunctions
 
         public void RefreshItemWindow()
         {
@@ -461,7 +461,7 @@ namespace Zensator.DreamMonsterArrest
             DaNetDataCenter.GameState = eGameState.Result;
             Popup_Retry.TotalScore.text = DaNetDataCenter.Score.ToString();
             Popup_Retry.Judgement_Success.text = DaStageGameLevel.Instance.Total_JudgementSuccess.ToString();
-            Popup_Retry.Judgemnet_Fail.text = DaStageGameLevel.Instance.Total_JudgemnetFail.ToString();
+            Popup_Retry.Judgemnet_Fail.text = DaStageGameLevel.Instance.Total_JudgementFail.ToString();
 
             // The stage clear is reported only for non-guest logins.
             if (!NetworkManager.isGuestLogin)
