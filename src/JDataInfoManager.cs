@@ -163,7 +163,7 @@ namespace Zensator
 
 				di.FindAllFields().ForEach(f =>
 				{
-					var fieldInfo = f.FieldType;
+					var fieldType = f.FieldType;
 					var column = f.GetCustomAttributes(true).OfType<ColumnAttribute>().FirstOrDefault();
 					if (column == null)
 						return;
@@ -172,7 +172,7 @@ namespace Zensator
 					// judged by IsValid.
 					try
 					{
-						var result = di.AutoConvert(fieldInfo, xlRow[column.Column].Text);
+						var result = di.AutoConvert(fieldType, xlRow[column.Column].Text);
 						if (result != null)
 							f.SetValue(di, result);
 					}

@@ -52,7 +52,7 @@ namespace Zensator.DreamMonsterArrest
 
 		public override void ImportExcelDatas(WorkBook workBook)
 		{
-			Action<DaDataInfo_Quiz> f = (di) =>
+			Action<DaDataInfo_Quiz> addQuiz = (di) =>
 			{
 				// Only grades 3 to 6 are kept; any other grade value from a sheet is silently
 				// dropped.
@@ -69,10 +69,10 @@ namespace Zensator.DreamMonsterArrest
 
 			// Sheets are read in grade order, but a row lands in the list of its own Grade column,
 			// not of the sheet it came from.
-			LoadExcelSheet<DaDataInfo_Quiz>(workBook, "Grade3").ForEach(f);
-			LoadExcelSheet<DaDataInfo_Quiz>(workBook, "Grade4").ForEach(f);
-			LoadExcelSheet<DaDataInfo_Quiz>(workBook, "Grade5").ForEach(f);
-			LoadExcelSheet<DaDataInfo_Quiz>(workBook, "Grade6").ForEach(f);
+			LoadExcelSheet<DaDataInfo_Quiz>(workBook, "Grade3").ForEach(addQuiz);
+			LoadExcelSheet<DaDataInfo_Quiz>(workBook, "Grade4").ForEach(addQuiz);
+			LoadExcelSheet<DaDataInfo_Quiz>(workBook, "Grade5").ForEach(addQuiz);
+			LoadExcelSheet<DaDataInfo_Quiz>(workBook, "Grade6").ForEach(addQuiz);
 		}
 
 		public override void OnLoad()

@@ -120,9 +120,9 @@ namespace Zensator.DreamMonsterArrest
 
 					// Nonzero answer gives "0", zero gives "1", so the wrong answer is always the
 					// opposite of a 0/1 answer.
-					string boolAnswer = Convert.ToBoolean(quiz.Answer) ? "0" : "1";
+					string wrongAnswer = Convert.ToBoolean(quiz.Answer) ? "0" : "1";
 
-					Quizzes.Add(new DaNetData_Quiz() { Grade = quizGrade, Stage = quizStage, Question = quizQuestion, Answer = $"{ans}".ToString(), WrongAnswer = boolAnswer });
+					Quizzes.Add(new DaNetData_Quiz() { Grade = quizGrade, Stage = quizStage, Question = quizQuestion, Answer = $"{ans}".ToString(), WrongAnswer = wrongAnswer });
 				}
 			}
 		}
@@ -146,9 +146,9 @@ namespace Zensator.DreamMonsterArrest
 		{
 			int randomStage = stage;
 			randomStage = 1;
-			var rgs = FindQuizzes(grade, randomStage).ToList();
-			rgs.Shuffle();
-			return rgs.GetRange(0, count);
+			var quizzes = FindQuizzes(grade, randomStage).ToList();
+			quizzes.Shuffle();
+			return quizzes.GetRange(0, count);
 		}
 
 

@@ -419,10 +419,10 @@ namespace Zensator.DreamMonsterArrest
                 image.gameObject.SetActive(false);
             }
 
-            int actorIndex = DaStageGameLevel.Instance.SettingActors.Length;
+            int actorCount = DaStageGameLevel.Instance.SettingActors.Length;
             // Success percent is successes divided by the number of actors. For example, 3 of 10
             // is 30%, which gives two stars.
-            float successPercent = DaStageGameLevel.Instance.Total_JudgementSuccess / (float)actorIndex * 100f;
+            float successPercent = DaStageGameLevel.Instance.Total_JudgementSuccess / (float)actorCount * 100f;
             // Below 10% is a fail with no stars. From 10% up to below 30% gives one star, up to
             // below 70% gives two, and 70% or more gives three.
             if (10f > successPercent)

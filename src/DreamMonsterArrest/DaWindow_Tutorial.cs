@@ -167,9 +167,8 @@ namespace Zensator.DreamMonsterArrest
             Debug.Log("Start howtoApprove");
 
             Buttons.PassButtonRoot.GetComponent<Button>().interactable = true;
-            // Continues only when the current judgement equals Approved. It waits on the game
-            // state, not on the mouse position.
-            yield return new WaitUntil(()=> (DectectMousePos(eEntranceJudgment.Approved)));
+            // Continues only when the current judgement equals Approved.
+            yield return new WaitUntil(()=> (IsCurrentJudgement(eEntranceJudgment.Approved)));
 
             Debug.Log("Success howtoApprove");
 
@@ -183,7 +182,7 @@ namespace Zensator.DreamMonsterArrest
             Debug.Log("Start howtoArrest");
 
             Buttons.ArrestButtonRoot.GetComponent<Button>().interactable = true;
-            yield return new WaitUntil(()=> (DectectMousePos(eEntranceJudgment.Rejected)));
+            yield return new WaitUntil(()=> (IsCurrentJudgement(eEntranceJudgment.Rejected)));
             
             Debug.Log("Success howtoArrest");
 
@@ -276,7 +275,7 @@ namespace Zensator.DreamMonsterArrest
         /// <summary>
         /// Returns true only when the current judgement equals the given one.
         /// </summary>
-        public bool DectectMousePos(eEntranceJudgment judge)
+        public bool IsCurrentJudgement(eEntranceJudgment judge)
         {
             if (DaStageGameLevel.Instance.CurrentJudgement != judge)
             {
