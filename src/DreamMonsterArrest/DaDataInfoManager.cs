@@ -35,7 +35,6 @@ namespace Zensator.DreamMonsterArrest
 		public static void LoadAll(TextAsset jsonText)
 		{
 			int LoadType = 1;
-			string path = System.IO.Path.Combine(Application.dataPath, "Resources/99. DataInfo/DaQuizTable.txt");
 
 			// ※ 복잡성 배제! 따라서 virtual(가상) Instance 멤버를 사용하지 않음
 			if (JDataInfoManager._instance == null) 

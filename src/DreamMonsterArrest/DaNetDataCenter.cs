@@ -107,22 +107,15 @@ namespace Zensator.DreamMonsterArrest
 		{
 			NetItems.Add(new DaNetData_Item() { ItemID = "TestItem01", ItemType = eItemType.Item01, Count = 1 });
 
-			int gradeCount = DaDataInfoManager.QuizDatas.Keys.Count;
 			for (int grade = 3; grade <= 6; grade++)
 			{
-				var quizRaw = DaDataInfoManager.QuizDatas[grade];
-				foreach (var quiz in quizRaw)
+				foreach (var quiz in DaDataInfoManager.QuizDatas[grade])
 				{
-					int quizGrade = quiz.Grade;
-					int quizStage = 1;
-					string quizQuestion = quiz.Question;
-					string ans = quiz.Answer.ToString();
-
 					// Nonzero answer gives "0", zero gives "1", so the wrong answer is always the
 					// opposite of a 0/1 answer.
 					string wrongAnswer = Convert.ToBoolean(quiz.Answer) ? "0" : "1";
 
-					Quizzes.Add(new DaNetData_Quiz() { Grade = quizGrade, Stage = quizStage, Question = quizQuestion, Answer = $"{ans}".ToString(), WrongAnswer = wrongAnswer });
+					Quizzes.Add(new DaNetData_Quiz() { Grade = quiz.Grade, Stage = 1, Question = quiz.Question, Answer = quiz.Answer.ToString(), WrongAnswer = wrongAnswer });
 				}
 			}
 		}
@@ -144,9 +137,7 @@ namespace Zensator.DreamMonsterArrest
 		/// </summary>
 		public static List<DaNetData_Quiz> FindRandomQuizzes(int grade, int stage, int count)
 		{
-			int randomStage = stage;
-			randomStage = 1;
-			var quizzes = FindQuizzes(grade, randomStage).ToList();
+			var quizzes = FindQuizzes(grade, 1).ToList();
 			quizzes.Shuffle();
 			return quizzes.GetRange(0, count);
 		}

@@ -206,13 +206,11 @@ namespace Zensator.DreamMonsterArrest
             Quiz.Question.text = "";
             Quiz.Question2.text = "";
 
-            string q1 = string.Empty;
-            string q2 = string.Empty;
             string temp_quiz = _netQuiz.Question;
             // Highlighting runs before splitting, so the colour tags end up inside q1 or q2, and
             // the '#' separators are still there to split on.
             EmphasizeKeyword(ref temp_quiz);
-            SeparateQuiz(temp_quiz, out q1, out q2);
+            SeparateQuiz(temp_quiz, out string q1, out string q2);
 
             // The upper frame fills over 1 second, and only then does the first line appear in it.
             Quiz.Image_QuestionUpperFrame.DOFillAmount(1f, 1f).onComplete = delegate ()
@@ -244,15 +242,15 @@ namespace Zensator.DreamMonsterArrest
         //가운데 창에는 - 이렇게
         public void SeparateQuiz(string quiz, out string q1, out string q2)
         {
-            string _q1 = string.Empty;
-            string _q2 = string.Empty;
+            q1 = string.Empty;
+            q2 = string.Empty;
             int count = 0;
 
             if (quiz.Contains('#'))
             {
                 while (quiz[count] != '#')
                 {
-                    _q1 += quiz[count].ToString();
+                    q1 += quiz[count].ToString();
                     count++;
                 }
                 // Skips the '#' itself so it does not start q2.
@@ -260,10 +258,8 @@ namespace Zensator.DreamMonsterArrest
             }
             else
             {
-                _q1 = "정답을 고르시오.";
+                q1 = "정답을 고르시오.";
             }
-
-            q1 = _q1;
 
             for (; count < quiz.Length; count++)
             {
@@ -272,9 +268,8 @@ namespace Zensator.DreamMonsterArrest
                 {
                     chr = '\n';
                 }
-                _q2 += chr.ToString();
+                q2 += chr.ToString();
             }
-            q2 = _q2;
         }
 
         //키워드를 이용해서 단어 특수효과를 적용시키면 될듯

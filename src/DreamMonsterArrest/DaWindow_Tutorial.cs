@@ -240,8 +240,7 @@ namespace Zensator.DreamMonsterArrest
         /// </summary>
         private void moveArrow(Vector2 target)
         {
-            Vector2 _target = target + new Vector2(0, 1f);
-            Setting.Arrow.gameObject.transform.position = _target;
+            Setting.Arrow.gameObject.transform.position = target + new Vector2(0, 1f);
         }
 
         private void activateAllButtons(bool active)
